@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine, the host that cannot run here: only the members that src/ calls,
-// and the Material setters with which a material asset gets its values.
+// Stand-in for the Unity engine, which cannot run here: only the members that src/ calls, and
+// the Material setters that give a material asset its values.
 using System;
 using System.Collections.Generic;
 
@@ -27,8 +27,8 @@ namespace UnityEngine
 
     public class MaterialPropertyBlock
     {
-        private Dictionary<string, Color> _colors = new Dictionary<string, Color>();
-        private Dictionary<string, Texture> _textures = new Dictionary<string, Texture>();
+        private Dictionary<string, Color> _colors = new();
+        private Dictionary<string, Texture> _textures = new();
 
         public void SetColor(string name, Color value) => _colors[name] = value;
         public void SetTexture(string name, Texture value) => _textures[name] = value;
@@ -37,17 +37,16 @@ namespace UnityEngine
 
         internal void CopyFrom(MaterialPropertyBlock source)
         {
-            _colors = new Dictionary<string, Color>(source._colors);
-            _textures = new Dictionary<string, Texture>(source._textures);
+            _colors = new(source._colors);
+            _textures = new(source._textures);
         }
     }
 
-    // A material holds the same named values as a block, as the material asset sets them.
     public class Material : MaterialPropertyBlock { }
 
     public class MeshRenderer
     {
-        private readonly MaterialPropertyBlock _propertyBlock = new MaterialPropertyBlock();
+        private readonly MaterialPropertyBlock _propertyBlock = new();
 
         public Material sharedMaterial { get; set; }
 
