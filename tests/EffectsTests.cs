@@ -6,13 +6,11 @@ using Xunit;
 
 public class EffectsTests
 {
-    private static readonly Color Red = new Color(1, 0, 0, 1);
-    private readonly Texture _texture = new Texture();
     private readonly MeshRenderer[] _renderers = { new MeshRenderer(), new MeshRenderer() };
     private readonly MaterialColorChanger _changer = new MaterialColorChanger();
     private readonly ColorEmissionChanger _light = new ColorEmissionChanger();
 
-    public EffectsTests() // Unity's part: the scene fills the [SerializeField] fields.
+    public EffectsTests() // Unity's part, as a scene does
     {
         _renderers[0].sharedMaterial = new Material();
         Fill(_changer, "_meshRenderers", new List<MeshRenderer>(_renderers));
@@ -22,54 +20,44 @@ public class EffectsTests
     private static void Fill(object component, string field, object value) =>
         component.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(component, value);
 
-    private MaterialPropertyBlock Block(int index)
+    private static MaterialPropertyBlock Block(MeshRenderer renderer)
     {
         var block = new MaterialPropertyBlock();
-        _renderers[index].GetPropertyBlock(block);
+        renderer.GetPropertyBlock(block);
         return block;
     }
 
     private void AssertColor(Color expected, string name)
     {
-        Assert.Equal(expected, Block(0).GetColor(name));
-        Assert.Equal(expected, Block(1).GetColor(name));
+        foreach (var renderer in _renderers)
+            Assert.Equal(expected, Block(renderer).GetColor(name));
     }
 
     [Fact]
-    public void SetMainColorReachesEveryRenderer()
+    public void MainColorReachesEveryRendererAndReadsBackElseSharedMaterial()
     {
-        _changer.SetMainColor(Red);
-        AssertColor(Red, "_Color");
-    }
-
-    [Fact]
-    public void SetTexturesReachEveryRenderer()
-    {
-        _changer.SetMainTexture(_texture);
-        _changer.SetOcclusionTexture(_texture);
-        for (var i = 0; i < 2; i++)
-        {
-            Assert.Same(_texture, Block(i).GetTexture("_MainTex"));
-            Assert.Same(_texture, Block(i).GetTexture("_OcclusionMap"));
-        }
-    }
-
-    [Fact]
-    public void GetMainColorReturnsOverrideElseSharedMaterial()
-    {
-        _renderers[0].sharedMaterial.SetColor("_Color", Red);
-        Assert.Equal(Red, _changer.GetMainColor());
+        _renderers[0].sharedMaterial.SetColor("_Color", Color.black);
+        Assert.Equal(Color.black, _changer.GetMainColor());
         _changer.SetMainColor(Color.white);
+        AssertColor(Color.white, "_Color");
         Assert.Equal(Color.white, _changer.GetMainColor());
     }
 
     [Fact]
-    public void GetTexturesReturnOverrideElseSharedMaterial()
+    public void TexturesReachEveryRendererAndReadBackElseSharedMaterial()
     {
-        _renderers[0].sharedMaterial.SetTexture("_MainTex", _texture);
-        Assert.Same(_texture, _changer.GetMainTexture());
-        _changer.SetOcclusionTexture(_texture);
-        Assert.Same(_texture, _changer.GetOcclusionTexture());
+        Texture shared = new Texture(), main = new Texture(), occlusion = new Texture();
+        _renderers[0].sharedMaterial.SetTexture("_MainTex", shared);
+        Assert.Same(shared, _changer.GetMainTexture());
+        _changer.SetMainTexture(main);
+        _changer.SetOcclusionTexture(occlusion);
+        Assert.Same(main, _changer.GetMainTexture());
+        Assert.Same(occlusion, _changer.GetOcclusionTexture());
+        foreach (var renderer in _renderers)
+        {
+            Assert.Same(main, Block(renderer).GetTexture("_MainTex"));
+            Assert.Same(occlusion, Block(renderer).GetTexture("_OcclusionMap"));
+        }
     }
 
     [Fact]
@@ -87,10 +75,10 @@ public class EffectsTests
     public void BlockIsSeededFromTheRenderersExistingBlock()
     {
         var existing = new MaterialPropertyBlock();
-        existing.SetColor("_Tint", Red);
+        existing.SetColor("_Tint", Color.black);
         _renderers[1].SetPropertyBlock(existing);
         _changer.SetMainColor(Color.white);
-        AssertColor(Red, "_Tint");
+        AssertColor(Color.black, "_Tint");
     }
 
     [Fact]
@@ -101,6 +89,6 @@ public class EffectsTests
         _light.TurnOnLight();
         _renderers[0].SetPropertyBlock(new MaterialPropertyBlock());
         _light.TurnOnLight();
-        Assert.Equal(default, Block(0).GetColor("_EmissionColor"));
+        Assert.Equal(default, Block(_renderers[0]).GetColor("_EmissionColor"));
     }
 }
