@@ -32,12 +32,7 @@ Console.WriteLine($"TurnOffLight: IsLightOn {light.IsLightOn()}, emission {Emiss
 
 string Show(Color c) => $"({c.r}, {c.g}, {c.b}, {c.a})";
 
-string Emission() => string.Join(" ", renderers.ConvertAll(r =>
-{
-    var block = new MaterialPropertyBlock();
-    r.GetPropertyBlock(block);
-    return Show(block.GetColor("_EmissionColor"));
-}));
+string Emission() => Show(changer.GetColor("_EmissionColor"));
 
 static void Fill(object component, string field, object value) =>
     component.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(component, value);
