@@ -14,18 +14,17 @@ namespace Effects
 
         private const string ColorEmissionPropertyName = "_EmissionColor";
         [SerializeField] private MaterialColorChanger _materialColorChanger;
-        private bool _isLightOn;
+        private bool? _isLightOn;
 
         public bool IsLightOn()
         {
-            return _isLightOn;
+            return _isLightOn == true;
         }
 
         public void TurnOnLight()
         {
-            // Starts off, so the first TurnOnLight always writes white emission even if the
-            // material already glows.
-            if (_isLightOn)
+            // Starts unknown, so the first call always writes, whatever the material shows.
+            if (_isLightOn == true)
                 return;
             _materialColorChanger.SetColor(ColorEmissionPropertyName, ColorLightOn);
             _isLightOn = true;
@@ -33,7 +32,7 @@ namespace Effects
 
         public void TurnOffLight()
         {
-            if (!_isLightOn)
+            if (_isLightOn == false)
                 return;
             _materialColorChanger.SetColor(ColorEmissionPropertyName, ColorLightOff);
             _isLightOn = false;

@@ -63,6 +63,9 @@ public class EffectsTests
     [Fact]
     public void LightWritesWhiteThenBlackEmission()
     {
+        _renderers[0].sharedMaterial.SetColor("_EmissionColor", Color.white); // glows at start
+        _light.TurnOffLight();
+        AssertColor(Color.black, "_EmissionColor");
         _light.TurnOnLight();
         Assert.True(_light.IsLightOn());
         AssertColor(Color.white, "_EmissionColor");
@@ -84,11 +87,12 @@ public class EffectsTests
     [Fact]
     public void LightWritesNothingWhenAlreadyInThatState()
     {
-        _light.TurnOffLight();
-        AssertColor(default, "_EmissionColor");
-        _light.TurnOnLight();
-        _renderers[0].SetPropertyBlock(new MaterialPropertyBlock());
-        _light.TurnOnLight();
-        Assert.Equal(default, Block(_renderers[0]).GetColor("_EmissionColor"));
+        foreach (var turn in new System.Action[] { _light.TurnOffLight, _light.TurnOnLight })
+        {
+            turn();
+            _renderers[0].SetPropertyBlock(new MaterialPropertyBlock());
+            turn();
+            Assert.Equal(default, Block(_renderers[0]).GetColor("_EmissionColor"));
+        }
     }
 }
